@@ -20,8 +20,6 @@ public class GameTests : Session
         return Find("ball").GetComponent<shoot1>();
     }
 
-    static new void Do(params string[] commands) => Session.Do(commands.SelectMany(c => c.Split(',')).ToArray());
-
     static float Meter => Find("meter").GetComponent<Slider>().value;
 
     /// <summary>The largest change of the meter in one frame over a few frames, in units a second.</summary>

@@ -16,9 +16,10 @@ public abstract class Session
         Do(commands);
     }
 
+    /// <summary>Typed commands; one argument may hold several, split by commas.</summary>
     protected static void Do(params string[] commands)
     {
-        foreach (var c in commands)
+        foreach (var c in commands.SelectMany(c => c.Split(',')))
             Program.Run(c);
     }
 
