@@ -66,8 +66,9 @@ namespace UnityEngine
             foreach (var b in Running().ToList())
                 Call(b, "Update");
             clock += Time.deltaTime;
-            var due = invokes.FindAll(i => i.due <= clock + 1e-6);
-            invokes.RemoveAll(i => i.due <= clock + 1e-6);
+            Predicate<(MonoBehaviour, string, double due)> isDue = i => i.due <= clock + 1e-6;
+            var due = invokes.FindAll(isDue);
+            invokes.RemoveAll(isDue);
             foreach (var i in due.OrderBy(i => i.due))
                 Call(i.behaviour, i.method);
             foreach (var body in objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Rigidbody>()).Where(r => r != null))
