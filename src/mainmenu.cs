@@ -148,6 +148,7 @@ private bool quited;
 	 StartApp.StartAppWrapper.loadAd();
 	aud2.Stop();
 	quitepanel.SetActive(true);
+	quited = true;
 	
 	}
 	public void yes()

@@ -879,7 +879,9 @@ public class shoot1 : MonoBehaviour
         hud2.SetActive(true);
       if(arcade == true)
         {
-            loadlevels.levelselected++;
+            // Level 10 is the last level with a setup in Start, so next replays it.
+            if (loadlevels.levelselected < 10)
+                loadlevels.levelselected++;
             // Application.LoadLevel finishes at the end of the frame, so the unlock below is still
             // written.
             Application.LoadLevel(Application.loadedLevel);
@@ -890,7 +892,9 @@ public class shoot1 : MonoBehaviour
         }
         if (singleball == true)
         {
-            loadlevels.levelselected++;
+            // Level 10 is the last level with a setup in Start, so next replays it.
+            if (loadlevels.levelselected < 10)
+                loadlevels.levelselected++;
             Application.LoadLevel(Application.loadedLevel);
             // Single-ball unlocks are kept under their own key, "unlockk".
             if (PlayerPrefs.GetInt("unlockk") < loadlevels.levelselected)

@@ -169,6 +169,12 @@ public class GameTests : Session
         Do("click next", "wait 0.02");
         Assert.Equal(("Target 14", 2, 2), (Text("target"), loadlevels.levelselected, PlayerPrefs.GetInt("unlock")));
         Assert.Equal(2, Logged("scene arcade"));
+
+        Play("arcade", 10);
+        for (int i = 0; i < 20; i++)
+            Do("leave ball hoop");
+        Do("wait 2.1", "click next", "wait 0.02");
+        Assert.Equal(("Target 40", 10), (Text("target"), loadlevels.levelselected));
     }
 
     [Fact]
