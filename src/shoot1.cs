@@ -20,7 +20,7 @@ public class shoot1 : MonoBehaviour
     public int hs2;
     public int hs3;
 
-    int ram;
+    int meterspeed;
     public int counthit;
     public int countscore;
     public int countscoree;
@@ -40,7 +40,7 @@ public class shoot1 : MonoBehaviour
     Vector3 m1 = new Vector3();
     Vector3 m2 = new Vector3();
     public Transform spwan;
-    bool pointt;
+    bool scored;
     public AudioSource aud;
     public AudioClip music2;
     public AudioClip music4;
@@ -63,7 +63,7 @@ public class shoot1 : MonoBehaviour
     bool iscollide;
     bool click;
     public bool stopslider;
-    int w;
+    int stopmask;
     public camfollow cam;
     public Transform camposition;
     Vector3 startcamposition;
@@ -130,23 +130,23 @@ public class shoot1 : MonoBehaviour
         {
             singleball = false;
         }
-        // ram is the meter's swing speed in slider units per second. Random.Range on ints excludes
-        // the max, so Range(10, 20) gives 10..19. Each target text must match the counthit value
-        // Update waits for, e.g. level 3 shows 18 and completes at 18.
+        // meterspeed is the meter's swing speed in slider units per second. Random.Range on ints
+        // excludes the max, so Range(10, 20) gives 10..19. Each target text must match the counthit
+        // value Update waits for, e.g. level 3 shows 18 and completes at 18.
         if (arcade)
         {
             level = loadlevels.levelselected;
             if (level == 1)
             {
                 availableshots = 5;
-                ram = UnityEngine.Random.Range(10, 20);
+                meterspeed = UnityEngine.Random.Range(10, 20);
                 target.text = "Target 10";
                 levelnum.text = "Level 1";
             }
             if (level == 2)
             {
                 availableshots = 5;
-                ram = UnityEngine.Random.Range(20, 30);
+                meterspeed = UnityEngine.Random.Range(20, 30);
                 target.text = "Target 14";
                 levelnum.text = "Level 2";
             }
@@ -154,7 +154,7 @@ public class shoot1 : MonoBehaviour
             if (level == 3)
             {
                 availableshots = 5;
-                ram = UnityEngine.Random.Range(30, 40);
+                meterspeed = UnityEngine.Random.Range(30, 40);
                 target.text = "Target 18";
                 levelnum.text = "Level 3";
             }
@@ -162,14 +162,14 @@ public class shoot1 : MonoBehaviour
             if (level == 4)
             {
                 availableshots = 5;
-                ram = UnityEngine.Random.Range(30, 40);
+                meterspeed = UnityEngine.Random.Range(30, 40);
                 target.text = "Target 22";
                 levelnum.text = "Level 4";
             }
             if (level == 5)
             {
                 availableshots = 5;
-                ram = UnityEngine.Random.Range(40, 50);
+                meterspeed = UnityEngine.Random.Range(40, 50);
                 target.text = "Target 26";
                 levelnum.text = "Level 5";
             }
@@ -177,7 +177,7 @@ public class shoot1 : MonoBehaviour
             if (level == 6)
             {
                 availableshots = 5;
-                ram = UnityEngine.Random.Range(40, 50);
+                meterspeed = UnityEngine.Random.Range(40, 50);
                 target.text = "Target 28";
                 levelnum.text = "Level 6";
             }
@@ -185,7 +185,7 @@ public class shoot1 : MonoBehaviour
             if (level == 7)
             {
                 availableshots = 5;
-                ram = UnityEngine.Random.Range(50, 60);
+                meterspeed = UnityEngine.Random.Range(50, 60);
                 target.text = "Target 30";
                 levelnum.text = "Level 7";
             }
@@ -193,7 +193,7 @@ public class shoot1 : MonoBehaviour
             if (level == 8)
             {
                 availableshots = 5;
-                ram = UnityEngine.Random.Range(50, 60);
+                meterspeed = UnityEngine.Random.Range(50, 60);
                 target.text = "Target 32";
                 levelnum.text = "Level 8";
             }
@@ -203,7 +203,7 @@ public class shoot1 : MonoBehaviour
                 // Level 9 is the only level with more than 5 shots. The ball icons only start
                 // hiding once shots fall below 5.
                 availableshots = 9;
-                ram = UnityEngine.Random.Range(60, 70);
+                meterspeed = UnityEngine.Random.Range(60, 70);
                 target.text = "Target 36";
                 levelnum.text = "Level 9";
             }
@@ -211,7 +211,7 @@ public class shoot1 : MonoBehaviour
             if (level == 10)
             {
                 availableshots = 5;
-                ram = UnityEngine.Random.Range(70, 80);
+                meterspeed = UnityEngine.Random.Range(70, 80);
                 target.text = "Target 40";
                 levelnum.text = "Level 10";
             }
@@ -227,14 +227,14 @@ public class shoot1 : MonoBehaviour
             if (levelball == 1)
             {
                 availableshots = 1;
-                ram = UnityEngine.Random.Range(10, 20);
+                meterspeed = UnityEngine.Random.Range(10, 20);
                 target.text = "Target 8";
                 levelnum.text = "Level 1";
             }
             if (levelball == 2)
             {
                 availableshots = 1;
-                ram = UnityEngine.Random.Range(20, 30);
+                meterspeed = UnityEngine.Random.Range(20, 30);
                 target.text = "Target 12";
                 levelnum.text = "Level 2";
             }
@@ -242,7 +242,7 @@ public class shoot1 : MonoBehaviour
             if (levelball == 3)
             {
                 availableshots = 1;
-                ram = UnityEngine.Random.Range(30, 40);
+                meterspeed = UnityEngine.Random.Range(30, 40);
                 target.text = "Target 16";
                 levelnum.text = "Level 3";
             }
@@ -250,14 +250,14 @@ public class shoot1 : MonoBehaviour
             if (levelball == 4)
             {
                 availableshots = 1;
-                ram = UnityEngine.Random.Range(30, 40);
+                meterspeed = UnityEngine.Random.Range(30, 40);
                 target.text = "Target 20";
                 levelnum.text = "Level 4";
             }
             if (levelball == 5)
             {
                 availableshots = 1;
-                ram = UnityEngine.Random.Range(40, 50);
+                meterspeed = UnityEngine.Random.Range(40, 50);
                 target.text = "Target 24";
                 levelnum.text = "Level 5";
             }
@@ -265,7 +265,7 @@ public class shoot1 : MonoBehaviour
             if (levelball == 6)
             {
                 availableshots = 1;
-                ram = UnityEngine.Random.Range(40, 50);
+                meterspeed = UnityEngine.Random.Range(40, 50);
                 target.text = "Target 28";
                 levelnum.text = "Level 6";
             }
@@ -273,7 +273,7 @@ public class shoot1 : MonoBehaviour
             if (levelball == 7)
             {
                 availableshots = 1;
-                ram = UnityEngine.Random.Range(50, 60);
+                meterspeed = UnityEngine.Random.Range(50, 60);
                 target.text = "Target 32";
                 levelnum.text = "Level 7";
             }
@@ -281,7 +281,7 @@ public class shoot1 : MonoBehaviour
             if (levelball == 8)
             {
                 availableshots = 1;
-                ram = UnityEngine.Random.Range(50, 60);
+                meterspeed = UnityEngine.Random.Range(50, 60);
                 target.text = "Target 36";
                 levelnum.text = "Level 8";
             }
@@ -289,7 +289,7 @@ public class shoot1 : MonoBehaviour
             if (levelball == 9)
             {
                 availableshots = 1;
-                ram = UnityEngine.Random.Range(60, 70);
+                meterspeed = UnityEngine.Random.Range(60, 70);
                 target.text = "Target 40";
                 levelnum.text = "Level 9";
             }
@@ -297,7 +297,7 @@ public class shoot1 : MonoBehaviour
             if (levelball == 10)
             {
                 availableshots = 1;
-                ram = UnityEngine.Random.Range(60, 70);
+                meterspeed = UnityEngine.Random.Range(60, 70);
                 target.text = "Target 44";
                 levelnum.text = "Level 10";
             }
@@ -306,7 +306,7 @@ public class shoot1 : MonoBehaviour
         }
         startcamposition = camposition.position;
         // Throw raycasts only hit colliders on the "stop" layer.
-        w = LayerMask.GetMask("stop");
+        stopmask = LayerMask.GetMask("stop");
         startposition = transform.position;
         // Missing keys read as 0, so a first run starts with best scores of 0.
         highscores = PlayerPrefs.GetInt("highscore", 0);
@@ -569,36 +569,36 @@ public class shoot1 : MonoBehaviour
             timeupp = (int)timeup;
             print(timeupp);
     
-        // ram is re-rolled every frame from a band that gets faster as time runs out. Above 90 s
-        // it is 20..29, and at 20 s or less it is 70..79.
+        // meterspeed is re-rolled every frame from a band that gets faster as time runs out. Above
+        // 90 s it is 20..29, and at 20 s or less it is 70..79.
         if (timeup > 90)
             {
-                ram = UnityEngine.Random.Range(20, 30);
+                meterspeed = UnityEngine.Random.Range(20, 30);
             }
             if (timeup <= 90 && timeup > 70)
             {
-                ram = UnityEngine.Random.Range(25, 30);
+                meterspeed = UnityEngine.Random.Range(25, 30);
             }
             if (timeup <= 70 && timeup > 50)
             {
-                ram = UnityEngine.Random.Range(35, 50);
+                meterspeed = UnityEngine.Random.Range(35, 50);
             }
             if (timeup <= 50 && timeup > 40)
             {
-                ram = UnityEngine.Random.Range(50, 60);
+                meterspeed = UnityEngine.Random.Range(50, 60);
             }
             if (timeup <= 40 && timeup > 30)
             {
-                ram = UnityEngine.Random.Range(50, 65);
+                meterspeed = UnityEngine.Random.Range(50, 65);
             }
             if (timeup <= 30 && timeup > 20)
             {
-                ram = UnityEngine.Random.Range(65, 80);
+                meterspeed = UnityEngine.Random.Range(65, 80);
             }
 
             if (timeup <= 20)
             {
-                ram = UnityEngine.Random.Range(70, 80);
+                meterspeed = UnityEngine.Random.Range(70, 80);
             }
 
             obj3.text = timeupp.ToString();
@@ -608,7 +608,7 @@ public class shoot1 : MonoBehaviour
         if (Input.GetButtonDown("Fire1"))
         {
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-            if (Physics.Raycast(ray, out hit, Mathf.Infinity, w))
+            if (Physics.Raycast(ray, out hit, Mathf.Infinity, stopmask))
             {
                 if (hit.collider.gameObject.tag == "Player")
                 {
@@ -696,13 +696,13 @@ public class shoot1 : MonoBehaviour
                 ball3.SetActive(false);
             }
         }
-        // The meter ping-pongs between 85 and 115 at ram units per second. It can overshoot either
-        // bound by one frame's step before turning.
+        // The meter ping-pongs between 85 and 115 at meterspeed units per second. It can overshoot
+        // either bound by one frame's step before turning.
         if (stopslider == false)
         {
             if (upvalue)
             {
-                slider.value += Time.deltaTime * ram;
+                slider.value += Time.deltaTime * meterspeed;
                 if (slider.value >= 115)
                 {
                     downvlaue = true;
@@ -712,7 +712,7 @@ public class shoot1 : MonoBehaviour
 
             if (downvlaue)
             {
-                slider.value -= Time.deltaTime * ram;
+                slider.value -= Time.deltaTime * meterspeed;
                 if (slider.value <= 85)
                 {
                     upvalue = true;
@@ -789,7 +789,7 @@ public class shoot1 : MonoBehaviour
                 aud.PlayOneShot(music5, 2f);
                 Invoke("positionn", 1.5f);
                 Time.timeScale = 1f;
-                if (pointt == false)
+                if (scored == false)
                 {
                     if (arcade == true)
                     {
@@ -805,7 +805,7 @@ public class shoot1 : MonoBehaviour
                 // it.
                 col.gameObject.GetComponent<MeshCollider>().enabled = false;
                 // Cleared here so the next throw starts with no point.
-                pointt = false;
+                scored = false;
             }
 
 
@@ -845,7 +845,7 @@ public class shoot1 : MonoBehaviour
                 obj2.text = countscoree.ToString();
             }
             // Marks this throw as scoring, so the shield hit that follows does not cost a shot.
-            pointt = true;
+            scored = true;
 
         }
 
