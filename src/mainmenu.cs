@@ -31,11 +31,11 @@ public GameObject singlelevelspanel;
 public GameObject mainhud;
 
 private bool isquite;
-private bool quited;
+private bool quitshown;
 
 	// Use this for initialization
 	void Start () {
-	quited=false;
+	quitshown=false;
 		StartApp.StartAppWrapper.init();
                 // Preloads a StartApp ad so the first quit prompt has one ready.
                 StartApp.StartAppWrapper.loadAd();
@@ -55,12 +55,12 @@ private bool quited;
     	 StartApp.StartAppWrapper.showAd();
      StartApp.StartAppWrapper.loadAd();
         quitepanel.SetActive(true);
-        quited = true;
+        quitshown = true;
     }
     public void NoQuite()
     {
         quitepanel.SetActive(false);
-        quited = false;
+        quitshown = false;
     }
 
 	
@@ -75,14 +75,14 @@ private bool quited;
 	highscore2.text=hs2.ToString();
 	highscore3.text=hs3.ToString();
 	
-	 // Escape toggles the quit prompt using the quited flag.
-	 if (Input.GetKeyDown(KeyCode.Escape) && !quited)
+	 // Escape toggles the quit prompt using the quitshown flag.
+	 if (Input.GetKeyDown(KeyCode.Escape) && !quitshown)
                 {
                 Quite();
                 
                 }
                 
-                else if (Input.GetKeyDown(KeyCode.Escape) && quited)
+                else if (Input.GetKeyDown(KeyCode.Escape) && quitshown)
                 {
                 NoQuite();
                 }
@@ -148,7 +148,7 @@ private bool quited;
 	 StartApp.StartAppWrapper.loadAd();
 	aud2.Stop();
 	quitepanel.SetActive(true);
-	quited = true;
+	quitshown = true;
 	
 	}
 	public void yes()
